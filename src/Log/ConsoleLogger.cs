@@ -26,7 +26,7 @@ namespace The_GARRETRA.Log
                 LogSeverity.Info => ConsoleColor.White,
                 LogSeverity.Verbose or LogSeverity.Debug => ConsoleColor.DarkGray,
             };
-            Console.WriteLine($"[{DateTime.Now.ToShortTimeString()}] [{message.Source}] {message.Message}");
+            Console.WriteLine($"[{DateTime.Now.ToShortTimeString()}] [{message.Source}] {message.Message} {message.Exception?.Message}");
         }
     }
 }

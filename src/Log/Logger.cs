@@ -9,6 +9,12 @@ namespace The_GARRETRA.Log
         /// Identifies this logger instance so a forwarding logger can skip itself.
         /// </summary>
         public string _guid;
+
+        protected Logger()
+        {
+            _guid = Guid.NewGuid().ToString();
+        }
+
         public abstract Task Log(LogMessage message);
     }
 }
