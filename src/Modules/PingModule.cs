@@ -486,6 +486,7 @@ namespace The_GARRETRA.Modules
             if (question == null)
             {
                 embedBuilder.Description = "Звучит как questik";
+                await RespondAsync(embed: embedBuilder.Build());
             }
             else
             {
