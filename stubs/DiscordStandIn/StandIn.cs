@@ -131,7 +131,7 @@ namespace DiscordStandIn
         {
             var user = Users.GetValueOrDefault(ulong.Parse((string)seed["id"])) ?? AddUser(seed, false);
             var roles = new JsonArray(seed["roles"]!.AsArray().Select(name => (JsonNode)(string)Roles.First(r => (string)r["name"] == (string)name)["id"]).ToArray());
-            Members[Id(user)] = new JsonObject { ["user"] = user.DeepClone(), ["nick"] = (string)seed["nick"], ["roles"] = roles, ["joined_at"] = Now(), ["deaf"] = false, ["mute"] = false, ["pending"] = false, ["flags"] = 0, ["communication_disabled_until"] = null, ["avatar"] = null, ["premium_since"] = null };
+            Members[Id(user)] = new JsonObject { ["user"] = user.DeepClone(), ["nick"] = (string)seed["nick"], ["roles"] = roles, ["joined_at"] = Now(), ["deaf"] = false, ["mute"] = false, ["pending"] = false, ["flags"] = 0, ["communication_disabled_until"] = (string)seed["communication_disabled_until"], ["avatar"] = null, ["premium_since"] = null };
         }
 
         JsonObject GuildChannel(ulong id, string name, int type, int position, string parentId) => new JsonObject
