@@ -9,8 +9,8 @@ using System.Text.RegularExpressions;
 
 namespace DiscordStandIn
 {
-    /// <summary>One REST call the bot made; Message is the message it sends, in a callback its data.</summary>
-    public record BotCall(string Method, string Path, JsonNode Body, List<string> Files, string Line)
+    /// <summary>One REST call the bot made and the stand-in's answer; Message is the message it sends, in a callback its data.</summary>
+    public record BotCall(string Method, string Path, JsonNode Body, List<string> Files, JsonNode Result, string Line)
     {
         public JsonNode Message => (Body as JsonObject)?["data"] ?? Body;
         public string Content => (string)Message?["content"];
@@ -247,7 +247,7 @@ namespace DiscordStandIn
 
         // ---------------------------------------------------------------- calls
 
-        void Record(string method, string path, JsonNode body, List<string> files)
+        void Record(string method, string path, JsonNode body, List<string> files, JsonNode result)
         {
             var line = new StringBuilder($"bot -> {method} {path}");
             var message = (body as JsonObject)?["data"] as JsonObject ?? body as JsonObject;
@@ -271,7 +271,7 @@ namespace DiscordStandIn
                 line.Append($" | files: {string.Join(", ", files)}");
             Console.WriteLine(line);
             lock (_calls)
-                _calls.Add(new BotCall(method, path, body, files, line.ToString()));
+                _calls.Add(new BotCall(method, path, body, files, result, line.ToString()));
             _newCall.Release();
         }
 
@@ -509,23 +509,29 @@ namespace DiscordStandIn
                 var match = route.Path.Match(path);
                 if (route.Method != request.Method || !match.Success)
                     continue;
-                Record(request.Method, path + request.QueryString, body, files.Select(f => f.Name).ToList());
+                JsonNode result = null;
+                string notFound = null;
                 try
                 {
-                    var result = await route.Handle(new Request(match.Groups.Values.Skip(1).Select(g => g.Value).ToArray(), body, files, reason));
-                    if (result == null)
-                        context.Response.StatusCode = 204;
-                    else
-                    {
-                        context.Response.ContentType = "application/json";
-                        await context.Response.WriteAsync(result.ToJsonString());
-                    }
+                    result = await route.Handle(new Request(match.Groups.Values.Skip(1).Select(g => g.Value).ToArray(), body, files, reason));
                 }
-                catch (NotFound notFound)
+                catch (NotFound unknown)
                 {
-                    Console.WriteLine($"404 {request.Method} {path}: {notFound.Message}");
+                    notFound = unknown.Message;
+                }
+                Record(request.Method, path + request.QueryString, body, files.Select(f => f.Name).ToList(), result);
+                if (notFound != null)
+                {
+                    Console.WriteLine($"404 {request.Method} {path}: {notFound}");
                     context.Response.StatusCode = 404;
-                    await context.Response.WriteAsJsonAsync(new { message = notFound.Message, code = 10000 });
+                    await context.Response.WriteAsJsonAsync(new { message = notFound, code = 10000 });
+                }
+                else if (result == null)
+                    context.Response.StatusCode = 204;
+                else
+                {
+                    context.Response.ContentType = "application/json";
+                    await context.Response.WriteAsync(result.ToJsonString());
                 }
                 return;
             }
