@@ -41,6 +41,7 @@ namespace The_GARRETRA.Tests
             Assert.Contains(rows, r => r.StartsWith("Error Command") && r.Contains("DivideByZeroException"));
             Assert.Contains(rows, r => r.StartsWith("Error App Commands") && r.Contains("count-4"));
             Assert.DoesNotContain(rows, r => r.Contains("just info"));
+            Assert.Contains("[Command]  Error occurred executing \"/count\" for kirill", Bot.Output.ToString());
         }
 
         [Fact]
