@@ -41,7 +41,7 @@ while ((line = Console.ReadLine()) != null)
                 break;
         }
     }
-    catch (ArgumentException ex)
+    catch (Exception ex)
     {
         Console.WriteLine("stand-in: " + ex.Message);
     }

@@ -200,7 +200,7 @@ namespace DiscordStandIn
                 message = MessageObject(channelId, author, data, attachments);
                 Messages.Add(message);
             }
-            if (message.ContainsKey("guild_id") && !((int)message["flags"] == 64))
+            if (message.ContainsKey("guild_id") && ((int)message["flags"] & 64) == 0)
                 await DispatchAsync("MESSAGE_CREATE", message.DeepClone().AsObject());
             return message;
         }
