@@ -14,7 +14,7 @@ namespace The_GARRETRA.Tests
 
             var original = S.Messages.Last(m => m["embeds"]!.AsArray().Any(e => (string)e!["title"] == "PONG!"));
             await S.Click("guest", "close-but-1");
-            Assert.EndsWith("/messages/@original", (await S.NextCallAsync()).Path);
+            Assert.Equal("DELETE", (await S.NextCallAsync(c => c.Path.EndsWith("/messages/@original"))).Method);
             call = await S.NextCallAsync(c => c.Path.EndsWith("/callback"));
             Assert.Equal("Embed deleted!", call.Content);
             Assert.True(call.Ephemeral);
