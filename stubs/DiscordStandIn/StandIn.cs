@@ -545,6 +545,13 @@ namespace DiscordStandIn
 
         JsonObject Member(string userId) => Members.GetValueOrDefault(ulong.Parse(userId)) ?? throw new NotFound("Unknown Member");
 
+        static void EditMessage(JsonObject message, JsonNode data)
+        {
+            foreach (var field in new[] { "content", "embeds", "components" })
+                if (data?[field] != null)
+                    message[field] = data[field]!.DeepClone();
+        }
+
         Interaction InteractionOf(string token) => _interactions.GetValueOrDefault(token) ?? throw new NotFound("Unknown Interaction");
 
         JsonArray Attachments(Request request) => new JsonArray(request.Files.Select(f => (JsonNode)new JsonObject
@@ -583,9 +590,7 @@ namespace DiscordStandIn
                 if (type == 4)
                     interaction.Original = await PostMessageAsync(interaction.ChannelId, Bot, request.Body["data"], Attachments(request));
                 else if (type == 7 && interaction.Original != null)
-                    foreach (var field in new[] { "content", "embeds", "components" })
-                        if (request.Body["data"]?[field] != null)
-                            interaction.Original[field] = request.Body["data"]![field]!.DeepClone();
+                    EditMessage(interaction.Original, request.Body["data"]);
                 return null;
             });
             Route("GET", "webhooks/{id}/{token}/messages/@original", request =>
@@ -593,9 +598,7 @@ namespace DiscordStandIn
             Route("PATCH", "webhooks/{id}/{token}/messages/@original", request =>
             {
                 var original = InteractionOf(request.Ids[1]).Original ?? throw new NotFound("Unknown Message");
-                foreach (var field in new[] { "content", "embeds", "components" })
-                    if (request.Body?[field] != null)
-                        original[field] = request.Body[field]!.DeepClone();
+                EditMessage(original, request.Body);
                 return Task.FromResult<JsonNode>(original.DeepClone());
             });
             Route("DELETE", "webhooks/{id}/{token}/messages/@original", async request =>
