@@ -3,6 +3,7 @@
 using DiscordStandIn;
 
 var standIn = await StandIn.StartAsync(args.Length > 0 ? args[0] : "http://127.0.0.1:5005");
+standIn.Stopping.Register(() => Environment.Exit(0));
 Console.WriteLine($"Discord stand-in on {standIn.BaseUrl}; start the bot with:");
 Console.WriteLine("  " + string.Join(" ", standIn.BotArgs));
 Console.WriteLine("commands: msg <member> <text> | slash <member> <command> [option=value ...] | click <member> <custom-id> | state");

@@ -30,6 +30,8 @@ namespace DiscordStandIn
         public string GatewayHost => BaseUrl.Replace("http", "ws") + "/gateway";
         public string ApiUrl => BaseUrl + "/api/v10/";
         public string[] BotArgs => new[] { "--Token=" + Token, "--GatewayHost=" + GatewayHost, "--ApiUrl=" + ApiUrl };
+        /// <summary>Fires when the web host is told to stop, as by Ctrl+C or SIGTERM.</summary>
+        public CancellationToken Stopping { get; private set; }
 
         public ulong GuildId { get; }
         public ulong OwnerId { get; }
@@ -111,6 +113,7 @@ namespace DiscordStandIn
             app.Map("/api/v10/{**path}", standIn.RestAsync);
             await app.StartAsync();
             standIn.BaseUrl = app.Urls.First();
+            standIn.Stopping = app.Lifetime.ApplicationStopping;
             return standIn;
         }
 
