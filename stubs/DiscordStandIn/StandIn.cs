@@ -56,7 +56,7 @@ namespace DiscordStandIn
         int _cursor;
         long _increment;
 
-        class Interaction { public ulong Id; public ulong ChannelId; public JsonObject Original; }
+        class Interaction { public ulong Id; public ulong ChannelId; public JsonObject Original; public bool Answered; }
         record Request(string[] Ids, JsonNode Body, List<(string Name, long Size)> Files, string Reason);
         class NotFound : Exception { public NotFound(string what) : base(what) { } }
 
@@ -96,7 +96,10 @@ namespace DiscordStandIn
             foreach (var ban in seed["bans"]!.AsArray())
                 Bans[Id(AddUser(ban!, false))] = (string)ban!["reason"];
             foreach (var channel in seed["channels"]!.AsArray())
+            {
                 Channels.Add(GuildChannel(ulong.Parse((string)channel!["id"]), (string)channel["name"], (int)channel["type"], (int)channel["position"], null));
+                Channels[^1]["permission_overwrites"] = channel["permission_overwrites"]?.DeepClone() ?? new JsonArray();
+            }
             AddRoutes();
         }
 
@@ -557,6 +560,9 @@ namespace DiscordStandIn
 
         Interaction InteractionOf(string token) => _interactions.GetValueOrDefault(token) ?? throw new NotFound("Unknown Interaction");
 
+        // As on Discord, an interaction's webhook (its @original and follow-ups) exists only once the interaction is answered.
+        Interaction WebhookOf(string token) => InteractionOf(token) is { Answered: true } interaction ? interaction : throw new NotFound("Unknown Webhook");
+
         JsonArray Attachments(Request request) => new JsonArray(request.Files.Select(f => (JsonNode)new JsonObject
         {
             ["id"] = NewId().ToString(), ["filename"] = f.Name, ["size"] = f.Size, ["url"] = $"{BaseUrl}/attachments/{f.Name}", ["proxy_url"] = $"{BaseUrl}/attachments/{f.Name}"
@@ -590,6 +596,7 @@ namespace DiscordStandIn
             {
                 var interaction = InteractionOf(request.Ids[1]);
                 int type = (int)request.Body!["type"];
+                interaction.Answered = true;
                 if (type == 4)
                     interaction.Original = await PostMessageAsync(interaction.ChannelId, Bot, request.Body["data"], Attachments(request));
                 else if (type == 7 && interaction.Original != null)
@@ -597,20 +604,20 @@ namespace DiscordStandIn
                 return null;
             });
             Route("GET", "webhooks/{id}/{token}/messages/@original", request =>
-                Task.FromResult<JsonNode>(InteractionOf(request.Ids[1]).Original?.DeepClone() ?? throw new NotFound("Unknown Message")));
+                Task.FromResult<JsonNode>(WebhookOf(request.Ids[1]).Original?.DeepClone() ?? throw new NotFound("Unknown Message")));
             Route("PATCH", "webhooks/{id}/{token}/messages/@original", request =>
             {
-                var original = InteractionOf(request.Ids[1]).Original ?? throw new NotFound("Unknown Message");
+                var original = WebhookOf(request.Ids[1]).Original ?? throw new NotFound("Unknown Message");
                 EditMessage(original, request.Body);
                 return Task.FromResult<JsonNode>(original.DeepClone());
             });
             Route("DELETE", "webhooks/{id}/{token}/messages/@original", async request =>
             {
-                await DeleteMessageAsync(InteractionOf(request.Ids[1]).Original ?? throw new NotFound("Unknown Message"));
+                await DeleteMessageAsync(WebhookOf(request.Ids[1]).Original ?? throw new NotFound("Unknown Message"));
                 return null;
             });
             Route("POST", "webhooks/{id}/{token}", async request =>
-                await PostMessageAsync(InteractionOf(request.Ids[1]).ChannelId, Bot, request.Body, Attachments(request)));
+                await PostMessageAsync(WebhookOf(request.Ids[1]).ChannelId, Bot, request.Body, Attachments(request)));
             Route("DELETE", "webhooks/{id}/{token}/messages/{id}", async request =>
             {
                 await DeleteMessageAsync(Messages.FirstOrDefault(m => (string)m["id"] == request.Ids[2]) ?? throw new NotFound("Unknown Message"));
