@@ -15,7 +15,7 @@ namespace The_GARRETRA.Tests
             var original = S.Messages.Last(m => m["embeds"]!.AsArray().Any(e => (string)e!["title"] == "PONG!"));
             await S.Click("guest", "close-but-1");
             Assert.Equal("DELETE", (await S.NextCallAsync(c => c.Path.EndsWith("/messages/@original"))).Method);
-            call = await S.NextCallAsync(c => c.Path.EndsWith("/callback"));
+            call = await S.NextCallAsync(c => c.Method == "POST" && c.Path.StartsWith("webhooks/"));
             Assert.Equal("Embed deleted!", call.Content);
             Assert.True(call.Ephemeral);
             Assert.DoesNotContain(original, S.Messages);
@@ -36,6 +36,7 @@ namespace The_GARRETRA.Tests
             Assert.Equal("a - b = 2 - 3 = -1", (await Slash("guest", "count-2", "a=2", "b=3")).Description);
             Assert.Equal("a * b = 2 * 3 = 6", (await Slash("guest", "count-3", "a=2", "b=3")).Description);
             Assert.Equal("a / b = 7 / 2 = 3\nOr\na / b = 7 / 2 = 3.5", (await Slash("guest", "count-4", "a=7", "b=2")).Description);
+            Assert.Equal("На ноль делить нельзя!", (await Slash("guest", "count-4", "a=1", "b=0")).Content);
         }
 
         [Fact]
@@ -45,6 +46,9 @@ namespace The_GARRETRA.Tests
             Assert.Contains("Moderator", RolesOf("newbie"));
             Assert.Equal("DeleteRole", (await Slash("kirill", "del-role", "user=newbie", "role=Bot Testing")).Title);
             Assert.DoesNotContain("Bot Testing", RolesOf("newbie"));
+            // helper may manage permissions in #general only: no guild right to manage roles
+            Assert.Equal("I'm missing permissions to execute this command. Consider checking my permissions.", (await Slash("helper", "add-role", "user=helper", "role=Moderator")).Content);
+            Assert.DoesNotContain("Moderator", RolesOf("helper"));
         }
 
         [Fact]
@@ -146,6 +150,7 @@ namespace The_GARRETRA.Tests
             Assert.Equal(IdOf(Member("guest")), (string)(await S.NextCallAsync(c => c.Path == "users/@me/channels")).Body!["recipient_id"]);
             var dm = await Posted();
             Assert.Equal(("Сообщение для вас!", "**hi there**"), (dm.Title, dm.Description));
+            Assert.Equal("Сообщение отправлено!", (await S.NextCallAsync(c => c.Path.EndsWith("/callback"))).Content);
         }
 
         [Fact]
@@ -171,6 +176,9 @@ namespace The_GARRETRA.Tests
             Assert.Equal("ЗАМУЧЕН", (await Slash("kirill", "mute-test", "user=noisy", "reason=flood", "hours=2")).Title);
             var until = DateTimeOffset.Parse((string)Member("noisy")["communication_disabled_until"]);
             Assert.InRange(until, DateTimeOffset.UtcNow.AddHours(1.9), DateTimeOffset.UtcNow.AddHours(2));
+            // helper may mute in voice only: timeouts need Moderate Members
+            Assert.Equal("I'm missing permissions to execute this command. Consider checking my permissions.", (await Slash("helper", "mute-test", "user=guest")).Content);
+            Assert.Null(Member("guest")["communication_disabled_until"]);
         }
 
         [Fact]

@@ -18,8 +18,8 @@ namespace The_GARRETRA.Tests
         [Fact]
         public async Task ErrorLog_StoresFailedCommandsButNotInfo()
         {
-            await S.Msg("kirill", "!/count 1 0");
-            await S.Slash("kirill", "count-4", "a=1", "b=0");
+            await S.Msg("kirill", "!dm_with guest");
+            await S.Slash("kirill", "unban", "user-id=" + IdOf(Member("guest")));
             await Program._loggers.OfType<ErrorLogger<SQLLogger>>().Single().Log(new LogMessage(LogSeverity.Info, "Test", "just info"));
 
             var rows = new List<string>();
@@ -38,10 +38,10 @@ namespace The_GARRETRA.Tests
                 }
                 catch (SqliteException) { }
             }
-            Assert.Contains(rows, r => r.StartsWith("Error Command") && r.Contains("DivideByZeroException"));
-            Assert.Contains(rows, r => r.StartsWith("Error App Commands") && r.Contains("count-4"));
+            Assert.Contains(rows, r => r.StartsWith("Error Command") && r.Contains("ArgumentException"));
+            Assert.Contains(rows, r => r.StartsWith("Error App Commands") && r.Contains("Unknown Ban"));
             Assert.DoesNotContain(rows, r => r.Contains("just info"));
-            Assert.Contains("[Command]  Error occurred executing \"/count\" for kirill", Bot.Output.ToString());
+            Assert.Contains("[Command]  Error occurred executing \"dm_with\" for kirill", Bot.Output.ToString());
         }
 
         [Fact]

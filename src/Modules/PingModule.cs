@@ -109,6 +109,11 @@ namespace The_GARRETRA.Modules
         [SlashCommand("count-4", "Деление")]
         public async Task __Count_4(int a, int b)
         {
+            if (b == 0)
+            {
+                await RespondAsync("На ноль делить нельзя!", ephemeral: true);
+                return;
+            }
             var embedBuilder = new Discord.EmbedBuilder()
                 .WithTitle("Divide")
                 .WithDescription($"a / b = {a} / {b} = {a / b}\nOr\na / b = {a} / {b} = {((double)a / (double)b)}")
@@ -119,7 +124,7 @@ namespace The_GARRETRA.Modules
 
         }
         [SlashCommand("add-role", "Добавить роль пользователю")]
-        [Discord.Interactions.RequireUserPermission(ChannelPermission.ManageRoles)]
+        [Discord.Interactions.RequireUserPermission(GuildPermission.ManageRoles)]
         public async Task AddRole(IGuildUser user, IRole role)
         {
             // RequireUserPermission checks only the invoking user, so the bot's own ManageRoles
@@ -861,6 +866,7 @@ namespace The_GARRETRA.Modules
                 // The message goes to the member's direct messages, not to the channel where the
                 // command was used.
                 await user.SendMessageAsync(embed: embedBuilder.Build());
+                await RespondAsync("Сообщение отправлено!", ephemeral: true);
             }
         }
 
@@ -907,7 +913,7 @@ namespace The_GARRETRA.Modules
         }
 
         [Discord.Interactions.SlashCommand("mute-test", "Замьютить участника (1 час по умолчанию)")]
-        [Discord.Interactions.RequireUserPermission(GuildPermission.MuteMembers), Discord.Interactions.RequireBotPermission(GuildPermission.MuteMembers)]
+        [Discord.Interactions.RequireUserPermission(GuildPermission.ModerateMembers), Discord.Interactions.RequireBotPermission(GuildPermission.ModerateMembers)]
         public async Task Lol(IGuildUser user = null, [Remainder] string reason = null, double hours = 1)
         {
             if (user == null)
@@ -954,6 +960,11 @@ namespace The_GARRETRA.Modules
         [Discord.Interactions.RequireUserPermission(GuildPermission.Administrator), Discord.Interactions.RequireBotPermission(GuildPermission.Administrator)]
         public async Task UnMute(IGuildUser user = null)
         {
+            if (user == null)
+            {
+                await RespondAsync("Укажите пользователя!", ephemeral: true);
+                return;
+            }
             await user.RemoveTimeOutAsync(new RequestOptions());
 
             var embedBuilder1 = new Discord.EmbedBuilder
@@ -1074,10 +1085,12 @@ namespace The_GARRETRA.Modules
         [Discord.Interactions.ComponentInteraction("close-but-1")]
         public async Task Close_But_1()
         {
-            // Deletes the response tied to this component interaction, then sends an ephemeral
-            // confirmation that only the clicking user sees.
+            // Acknowledges the click first: until then the interaction has no original response.
+            // For a component that is the message carrying the button, which is deleted; the
+            // ephemeral confirmation that only the clicking user sees is then a follow-up.
+            await DeferAsync();
             await DeleteOriginalResponseAsync();
-            await RespondAsync($"Embed deleted!", ephemeral: true);
+            await FollowupAsync($"Embed deleted!", ephemeral: true);
         }
     }
 }
