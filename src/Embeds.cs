@@ -9,5 +9,11 @@ namespace The_GARRETRA
             .WithDescription("─────────\n***Информация о системе SN***\n─────────")
             .WithColor(Color.DarkBlue)
             .Build();
+
+        public static Embed Error => new EmbedBuilder()
+            .WithTitle("│❌Error")
+            .WithDescription("─────────\n*Need member and role*")
+            .WithColor(Color.Red)
+            .Build();
     }
 }

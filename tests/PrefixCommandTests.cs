@@ -81,9 +81,10 @@ namespace The_GARRETRA.Tests
         [Fact]
         public async Task Prefix_dm_with()
         {
-            Assert.Matches(@"^\*send message to \W?sample_user_one\W?\*$", (await Msg("guest", "!dm_with sample_user_one hello there")).Description);
+            await S.Msg("guest", "!dm_with sample_user_one hello there");
             Assert.Equal(IdOf(Member("sample_user_one")), (string)(await S.NextCallAsync(c => c.Path == "users/@me/channels")).Body!["recipient_id"]);
             Assert.Equal("hello there", (await Posted()).Content);
+            Assert.Matches(@"^\*send message to \W?sample_user_one\W?\*$", (await Posted()).Description);
         }
 
         [Fact]
@@ -98,8 +99,7 @@ namespace The_GARRETRA.Tests
         {
             Assert.Equal("│❌Member don't have role 'ban-command'", (await Msg("kirill", "!ban guest")).Title);
             Assert.NotNull(Member("guest"));
-            Assert.EndsWith("was banned, reason `raid`*", (await Msg("kirill", "!ban flagged raid")).Description);
-            await S.NextCallAsync(c => c.Method == "PUT" && c.Path.EndsWith("/bans/1100000000000000018"));
+            Assert.EndsWith("was banned, reason `raid`*", (await Msg("moder", "!ban flagged raid")).Description);
             Assert.True(S.Bans.ContainsKey(1100000000000000018));
         }
 
@@ -109,7 +109,7 @@ namespace The_GARRETRA.Tests
             Assert.Equal("INFO: Пользователю был присвоен выбранный вами уровень - Bot Testing.", (await Msg("kirill", "!add_role sample_user_one \"Bot Testing\"")).Content);
             Assert.Contains("Bot Testing", RolesOf("sample_user_one"));
             Assert.Equal("ERROR: Пользователь уже имеет выбранную роль.", (await Msg("kirill", "!add_role moder Moderator")).Content);
-            Assert.Equal("embed: Embeds.Error", (await Msg("kirill", "!add_role")).Content);
+            Assert.Equal("│❌Error", (await Msg("kirill", "!add_role")).Title);
         }
 
         [Fact]

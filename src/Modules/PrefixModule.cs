@@ -182,8 +182,8 @@ namespace The_GARRETRA.Modules
             embed.WithColor(color);
             embed.WithCurrentTimestamp();
             var sendEmbed = embed.Build();
-            IMessage msg = await Context.Channel.SendMessageAsync("", false, sendEmbed);
             await guildUser.SendMessageAsync(message);
+            IMessage msg = await Context.Channel.SendMessageAsync("", false, sendEmbed);
         }
 
 
@@ -212,7 +212,7 @@ namespace The_GARRETRA.Modules
             }
             else
             {
-                await user.KickAsync();
+                await user.KickAsync(reason);
                 var builder = new EmbedBuilder()
                 .WithTitle("│**Kick**")
                 .WithDescription($"─────────\n*Member `{user.Mention}` was kicked, reason `{reason}`*")
@@ -239,7 +239,7 @@ namespace The_GARRETRA.Modules
             {
                 foreach (SocketRole role in gUser.Roles)
                 {
-                    if (role.Name == "Ban-Command" && gUser.Id == user.Id) { role_ok = true; }
+                    if (role.Name == "Ban-Command" && gUser.Id == Context.User.Id) { role_ok = true; }
                 }
             }
             if (role_ok == false)
@@ -258,6 +258,14 @@ namespace The_GARRETRA.Modules
                     .WithColor(Color.Red);
                 await Context.Guild.DefaultChannel.SendMessageAsync(embed: constructRole.Build());
             }
+            else if (user == null)
+            {
+                var errorEmb = new EmbedBuilder();
+                errorEmb.WithTitle("│**Ban**");
+                errorEmb.WithDescription($"─────────\n*Need member*");
+                errorEmb.Color = Color.Red;
+                await Context.Channel.SendMessageAsync(embed: errorEmb.Build());
+            }
             else
             {
                 if (banReason == null)
@@ -267,8 +275,8 @@ namespace The_GARRETRA.Modules
                     .WithDescription($"─────────\n*Member `{user.Mention}` was banned, reason `not specified`*")
                     .WithColor(Color.Blue)
                     .WithCurrentTimestamp();
-                    await Context.Guild.DefaultChannel.SendMessageAsync(embed: builder.Build());
                     await Context.Guild.AddBanAsync(user);
+                    await Context.Guild.DefaultChannel.SendMessageAsync(embed: builder.Build());
                 }
                 else
                 {
@@ -277,8 +285,8 @@ namespace The_GARRETRA.Modules
                     .WithDescription($"─────────\n*Member `{user.Mention}` was banned, reason `{banReason}`*")
                     .WithColor(Color.Blue)
                     .WithCurrentTimestamp();
+                    await Context.Guild.AddBanAsync(user, reason: banReason);
                     await Context.Guild.DefaultChannel.SendMessageAsync(embed: builder.Build());
-                    await Context.Guild.AddBanAsync(user);
                 }
             }
         }
@@ -296,7 +304,7 @@ namespace The_GARRETRA.Modules
             $"***≫owner** → `{Context.Guild.Owner}`*\n" +
             $"***≫owner_id** → {Context.Guild.OwnerId}*\n\n" +
             $"*___________*\n" +
-            $"***≫Emotes:***\n```{string.Join(", ", Context.Guild.Emotes).Length}```\n\n*____________*\n" +
+            $"***≫Emotes:***\n```{Context.Guild.Emotes.Count}```\n\n*____________*\n" +
             $"***≫Roles:***\n{Context.Guild.Roles.Count}\n\n" +
             $"***≫Channels:***\n{Context.Guild.Channels.Count}\n" +
             $"***≫Categories:***\n{Context.Guild.CategoryChannels.Count}\n" +
@@ -386,7 +394,7 @@ namespace The_GARRETRA.Modules
             await Context.Message.DeleteAsync();
             if (user == null || role == null)
             {
-                var message_1 = await Context.Channel.SendMessageAsync("embed: Embeds.Error");
+                var message_1 = await Context.Channel.SendMessageAsync(embed: Embeds.Error);
                 await Task.Delay(5000);
                 await message_1.DeleteAsync();
                 return;
@@ -783,6 +791,11 @@ namespace The_GARRETRA.Modules
                 return;
             }
 
+            if (b == 0)
+            {
+                await Context.Channel.SendMessageAsync("***You can't divide by zero. Sorry :(***");
+                return;
+            }
             var count = a / b;
             var embed = new EmbedBuilder
             {
@@ -835,7 +848,7 @@ namespace The_GARRETRA.Modules
             await Context.Message.DeleteAsync();
             if (user == null || role == null)
             {
-                var message_1 = await Context.Channel.SendMessageAsync("embed: Embeds.Error");
+                var message_1 = await Context.Channel.SendMessageAsync(embed: Embeds.Error);
                 await Task.Delay(5000);
                 await message_1.DeleteAsync();
                 return;
@@ -984,7 +997,7 @@ namespace The_GARRETRA.Modules
         {
             await Context.Message.DeleteAsync();
                 ITextChannel textChannel = Context.Guild.Channels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault() as ITextChannel;
-                ulong id = Context.Guild.CategoryChannels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault().Id;
+                ulong? id = Context.Guild.CategoryChannels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault()?.Id;
                 var testChannel = await Context.Guild.CreateTextChannelAsync("old_sn", ch => ch.CategoryId = id);
                 await testChannel.SendMessageAsync($":shield: __**SN SECURITY SYSTEM**__ :shield:");
             EmbedBuilder builder = new EmbedBuilder()
@@ -994,7 +1007,7 @@ namespace The_GARRETRA.Modules
             .WithFooter($"Приятного довольствования, его милости Гнусмас и его благиме-приближеные!™${9*4*7}riubln")
             .WithCurrentTimestamp();
                 IDMChannel channel = await Context.User.CreateDMChannelAsync();
-                ulong id1 = Context.Guild.CategoryChannels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault().Id;
+                ulong? id1 = Context.Guild.CategoryChannels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault()?.Id;
                 ITextChannel testChannel1 = await Context.Guild.CreateTextChannelAsync("old_sn_1", ch => ch.CategoryId = id1);
                 await testChannel1.SendMessageAsync(embeds: new[] { builder.Build() }, text: null);
                 EmbedBuilder builder1 = new EmbedBuilder()
@@ -1004,7 +1017,7 @@ namespace The_GARRETRA.Modules
             $"любые подозрительные действия пользователя могут привести к\n" +
             $"его **незамедлительной блокировке**!")
             .WithCurrentTimestamp();
-            ulong id2 = Context.Guild.CategoryChannels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault().Id;
+            ulong? id2 = Context.Guild.CategoryChannels.Where(x => x.Name.ToLower() == "old_sn").FirstOrDefault()?.Id;
             ITextChannel testChannel2 = await Context.Guild.CreateTextChannelAsync("old_sn_2", ch => ch.CategoryId = id2);
             await testChannel2.SendMessageAsync(embeds: new[] { builder1.Build() }, text: null);
         }
